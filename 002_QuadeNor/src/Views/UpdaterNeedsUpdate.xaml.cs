@@ -1,0 +1,29 @@
+using System.Windows;
+using Torlafen.Common.UI.WPF;
+using QuadeNor.ViewModel;
+
+namespace QuadeNor.Views
+{
+    /// <summary>
+    /// Interaction logic for UpdaterNeedsUpdate.xaml
+    /// </summary>
+    public partial class UpdaterNeedsUpdate : Window
+    {
+        public UpdaterNeedsUpdate()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// It stays false unless the button closes the window. App copies it to UpdateUpdater when
+        /// the window closes.
+        /// </summary>
+        public bool Update { get; set; }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            Update = true;
+            Close();
+        }
+    }
+}
