@@ -21,6 +21,7 @@ namespace Torlafen.Print.Mock
             // Assigned before DeviceInfo is built because DeviceInfo receives this connection.
             Connection = new MockPrinterConnection();
             DeviceInfo = new DeviceInfo(HiddenDeviceInfoStatus, new MockDeviceInfoCommands(), Connection);
+            CoreFirmware = new CoreChip(HiddenHC11Status, null);
             CurrentState = SystemStatus.Online;
             // CanSendCommands starts false. It becomes true on the first status change, meaning
             // the first UpdateStatus or wait call that BlockUpdateStatus does not stop.
