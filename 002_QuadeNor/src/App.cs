@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using Torlafen.Common;
-using Torlafen.Common.UI.WPF;
 using Torlafen.Print;
 using QuadeNor.Model;
 using QuadeNor.Properties;

@@ -3,10 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Print;
-using Properties = QuadeNor.Properties.Resources;
 
 namespace QuadeNor.Model
 {
+    using Properties = QuadeNor.Properties.Resources;
+
     public class DriverUpdate : Update
     {
         public DriverUpdate(string target, Version current, Version latest, string updateFile, string hardwareID)

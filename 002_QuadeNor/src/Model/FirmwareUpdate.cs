@@ -4,10 +4,11 @@ using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Common.UI.WPF.MVVM;
 using Torlafen.Print;
-using Properties = QuadeNor.Properties.Resources;
 
 namespace QuadeNor.Model
 {
+	using Properties = QuadeNor.Properties.Resources;
+
 	public sealed class FirmwareUpdate : Update
 	{
 		public FirmwareUpdate(string target, Version currentVersion,

@@ -3,10 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Torlafen.Print;
 using Torlafen.Print.Modules;
-using Properties = QuadeNor.Properties.Resources;
 
 namespace QuadeNor.Model
 {
+	using Properties = QuadeNor.Properties.Resources;
+
 	public class STM32Update : Update
 	{
 		public STM32Update(string target, Version currentVersion, Version latestVersion, string updateFile, IHaveInterfaceChip printer)

@@ -5,10 +5,11 @@ using System.Threading.Tasks;
 using Torlafen.Common;
 using Torlafen.Common.Logging;
 using Torlafen.Common.UI.WPF.MVVM;
-using Properties = QuadeNor.Properties.Resources;
 
 namespace QuadeNor.Model
 {
+    using Properties = QuadeNor.Properties.Resources;
+
     public class SoftwareUpdate : Update
     {
         public SoftwareUpdate(string target, Version currentVersion, Version latestVersion, string updateFile)

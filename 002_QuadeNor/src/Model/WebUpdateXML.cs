@@ -11,6 +11,7 @@ namespace QuadeNor.Model
 
         public WebUpdateXML(string uri)
         {
+            Uri = uri;
             UpdateXML = GetXMLFromWeb(uri);
         }
 

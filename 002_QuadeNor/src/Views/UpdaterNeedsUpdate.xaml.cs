@@ -1,5 +1,4 @@
 using System.Windows;
-using Torlafen.Common.UI.WPF;
 using QuadeNor.ViewModel;
 
 namespace QuadeNor.Views
