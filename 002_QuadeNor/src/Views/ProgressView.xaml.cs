@@ -6,7 +6,7 @@ namespace QuadeNor.Views {
     /// </summary>
     public partial class ProgressView : UserControl {
         /// <summary>
-        /// It has no behaviour of its own, and its markup is an empty grid.
+        /// It has no behaviour of its own; its markup binds the progress and the current step.
         /// </summary>
         public ProgressView() {
             InitializeComponent();

@@ -15,7 +15,7 @@ namespace QuadeNor.Views {
         private UpdatesViewModel ViewModel => DataContext as UpdatesViewModel;
 
         /// <summary>
-        /// This handles both Checked and Unchecked so the Install button re-reads CanUpdate after
+        /// This handles both Checked and Unchecked so the Install button re-reads HasUpdates after
         /// every toggle. The ?. skips the refresh if IsEnabled has no binding.
         /// </summary>
         private void ShouldUpdate_CheckBox_Checked(object sender, RoutedEventArgs e) {

@@ -19,9 +19,13 @@ namespace QuadeNor.Views
         /// </summary>
         public bool Update { get; set; }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        /// <summary>
+        /// The update finishes before the window closes, so App reads its result on closing.
+        /// </summary>
+        private async void Button_Click(object sender, RoutedEventArgs e)
         {
             Update = true;
+            await ((UpdateUpdateViewModel)DataContext).UpdateAsync();
             Close();
         }
     }
