@@ -265,7 +265,7 @@ namespace QuadeNor
 
         #region Printer Setup
 
-        private static void RegisterPrinters()
+        internal static void RegisterPrinters()
         {
             PrinterManager manager = PrinterManager.Instance;
 
