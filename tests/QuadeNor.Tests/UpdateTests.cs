@@ -67,11 +67,12 @@ namespace QuadeNor.Tests
         }
 
         [Fact]
-        public async Task STM32Update_SendsThePackagesImage()
+        public async Task STM32Update_SucceedsOnlyWhenThePackagesImageRaisesThePrinter()
         {
             var printers = Given.Printers("<Device Model='LX910' Stm32='3.4' />");
             var update = Given.Updates("<LX910><STM32 Version='3.5' /></LX910>", printers).OfType<STM32Update>().Single();
 
+            Assert.False(await update.PerformUpdateAsync(Given.Package(update, "interface.fzp", "STM32=3.4"), false));
             Assert.True(await update.PerformUpdateAsync(Given.Package(update, "interface.fzp", "STM32=3.5"), false));
             Assert.Equal(new Version(3, 5), ((LX910)printers[0]).InterfaceFirmware.FirmwareVersion);
         }

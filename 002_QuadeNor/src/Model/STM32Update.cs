@@ -63,6 +63,7 @@ namespace QuadeNor.Model
 				if (LatestVersion > Printer.InterfaceFirmware.FirmwareVersion)
 				{
 					Trace.Info($"[FAIL] STM32 file was sent but the printer didn't get updated.");
+					return false;
 				}
 				else
 				{
