@@ -71,11 +71,11 @@ namespace QuadeNor.ViewModel
 		public static string UpdateLocation => App.Local ? @"E:\TFS-Projects\Torlafen PrintHub\Torlafen.Apps.Updater\WEB" : Properties.Settings.Default.UpdateLocation;
 
 		/// <summary>
-		/// Both terms scale by the full ProgressWidth. With 4 updates and width 750, the second
-		/// started update contributes (2-1)/4*750 = 187.5 plus its own Progress*750. The division
-		/// is double, so an empty collection gives no exception.
+		/// Each update is an equal share of ProgressWidth. With 4 updates and width 750, the second
+		/// started update runs from (2-1)/4*750 = 187.5 to 375 as its own Progress goes from 0 to 1.
+		/// The division is double, so an empty collection gives no exception.
 		/// </summary>
-		public double CurrentProgress => ((double)(UpdateNumber - 1) / Updates.Count) * ProgressWidth + (CurrentUpdate?.Progress ?? 0) * ProgressWidth;
+		public double CurrentProgress => (UpdateNumber - 1 + (CurrentUpdate?.Progress ?? 0)) / Updates.Count * ProgressWidth;
 
 		public string CurrentStep => CurrentUpdate?.CurrentStep; 
 
