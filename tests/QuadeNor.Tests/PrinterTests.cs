@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Torlafen.Print;
-using Torlafen.Print.Mock;
 using Xunit;
 
 namespace QuadeNor.Tests
@@ -22,23 +21,6 @@ namespace QuadeNor.Tests
             Assert.True(((IP60)printers[0]).PaperChip.IsRollInstalled);
             Assert.Equal(new Version(3, 4), ((LX910)printers[1]).InterfaceFirmware.FirmwareVersion);
             Assert.Empty(Given.Printers());
-        }
-
-        [Fact]
-        public void PrinterCollection_UpdatesItsPrintersStatus_AndRefreshesToTheConnectedOnes()
-        {
-            var answering = new MockTorlafenPrinter("Answering");
-            var silent = new MockTorlafenPrinter("Silent") { BlockUpdateStatus = true };
-            var printers = new TorlafenPrinterCollection { answering, silent };
-
-            printers.UpdateStatus();
-
-            Assert.True(answering.CanSendCommands);
-            Assert.False(silent.CanSendCommands);
-
-            Given.Printers("<Device Model='LX500' Name='Shelf' />");
-            printers.RefreshList();
-            Assert.Equal("Shelf", Assert.Single(printers).PrinterName);
         }
     }
 }

@@ -105,6 +105,13 @@ namespace QuadeNor.Tests
 
             Assert.Equal(new[] { "1.25", "7.0", "3.5" }, updates.Select(u => u.CurrentVersion.ToString()));
 
+            var silent = new MockTorlafenPrinter("Silent") { BlockUpdateStatus = true };
+            Assert.False(silent.UpdateStatus());
+            Assert.False(silent.CanSendCommands);
+            silent.BlockUpdateStatus = false;
+            Assert.True(silent.UpdateStatus());
+            Assert.True(silent.CanSendCommands);
+
             var paper = new MockPaperChipPrinter("Mock IP60");
             Assert.False(paper.PaperChip.IsRollInstalled);
             paper.MockPaperChipStatus.MediaLengthFull = 500;
