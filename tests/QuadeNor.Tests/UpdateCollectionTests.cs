@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Torlafen.Print;
 using Torlafen.Print.Mock;
@@ -69,11 +70,20 @@ namespace QuadeNor.Tests
         }
 
         [Fact]
-        public void CatalogueValues_ReachThePrintHead_AndClearAnIP60sAlignmentWarning()
+        public void CatalogueValues_ReachThePrintHeadAsWrittenOnAnyLocale_AndClearAnIP60sAlignmentWarning()
         {
             var printers = Given.Printers("<Device Model='IP60' AlignmentSuppressed='true' />");
 
-            Given.Updates("<IP60><Values><DyeLow>0.25</DyeLow><PigmentLow>1.5</PigmentLow></Values></IP60>", printers);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Given.Updates("<IP60><Values><DyeLow>0.25</DyeLow><PigmentLow>1.5</PigmentLow></Values></IP60>", printers);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             var ip60 = (IP60)printers.Single();
             Assert.Equal(250_000_000, Given.Device(ip60).DyeLowValue);

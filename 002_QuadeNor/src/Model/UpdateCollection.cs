@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Torlafen.Common.Logging;
@@ -73,7 +74,7 @@ namespace QuadeNor.Model
 
                     if (xDyeLow != null)
                     {
-                        var dyesetting = Convert.ToInt64(double.Parse(xDyeLow.Value) * Math.Pow(10, 9));
+                        var dyesetting = Convert.ToInt64(double.Parse(xDyeLow.Value, CultureInfo.InvariantCulture) * Math.Pow(10, 9));
                         dye.PrintHead.SetDyeLowValue(dyesetting);
                     }
 
@@ -81,7 +82,7 @@ namespace QuadeNor.Model
 
                     if (xPigmentLow != null)
                     {
-                        var pigmentSetting = Convert.ToInt64(double.Parse(xPigmentLow.Value) * Math.Pow(10, 9));
+                        var pigmentSetting = Convert.ToInt64(double.Parse(xPigmentLow.Value, CultureInfo.InvariantCulture) * Math.Pow(10, 9));
                         dye.PrintHead.SetPigmentLowValue(pigmentSetting);
                     }
                 }
