@@ -38,6 +38,7 @@ namespace QuadeNor.Tests
             Assert.False(await update.PerformUpdateAsync(Given.Package(update, "engine.fzp", "Firmware=1.15"), false));
             Assert.True(await update.PerformUpdateAsync(Given.Package(update, "engine.fzp", "Firmware=1.20"), false));
             Assert.Equal(UpdateStatus.Success, update.UpdateStatus);
+            Assert.Equal(1, update.Progress);
             Assert.Equal(new Version(1, 20), printers[0].CoreFirmware.FirmwareVersion);
         }
 

@@ -135,8 +135,9 @@ namespace QuadeNor.Model
 
                 File.Copy(updateFile, downloadPath!);
             }
-            catch
+            catch (Exception ex)
             {
+                Trace.SendMessage(ExceptionMessage.Handled(ex), TraceLevel.Error);
                 return false;
             }
 
@@ -186,6 +187,8 @@ namespace QuadeNor.Model
         public async Task<bool> PerformUpdateAsync(string relativeToUri, bool download)
         {
             UpdateStatus = UpdateStatus.InProgress;
+            // A retry starts its steps from none again.
+            _currentProgress = 0;
             OnProgressUpdate();
             var result = await InnerUpdate(relativeToUri, download);
             UpdateStatus = result ? UpdateStatus.Success : UpdateStatus.Failure;

@@ -150,6 +150,8 @@ namespace QuadeNor.ViewModel
 		public async Task Update()
 		{
 			Tab = 1;
+			// A retry counts its updates from the start again.
+			UpdateNumber = 0;
 			foreach (var update in Updates)
 			{
 				if (!update.Updated && update.ShouldUpdate)
@@ -165,7 +167,8 @@ namespace QuadeNor.ViewModel
 					UpdateNumber++;
 					CurrentUpdate = update;
 					// Progress events from the running update refresh CurrentProgress and
-					// CurrentStep.
+					// CurrentStep. A retried update is not subscribed twice.
+					CurrentUpdate.ProgressUpdate -= CurrentUpdate_ProgressUpdate;
 					CurrentUpdate.ProgressUpdate += CurrentUpdate_ProgressUpdate;
 					if (await update.PreUpdateCheck(Interaction))
 					{
