@@ -57,7 +57,7 @@ namespace QuadeNor.Model
                 startInfo.Verb = "runas";
             }
 
-            var swUpdate = Process.Start(startInfo);
+            using var swUpdate = Process.Start(startInfo);
 
             if (swUpdate == null)
                 return false;

@@ -84,8 +84,8 @@ namespace QuadeNor.Model.Updates
                 var printerSoftwareVersion = GetVersionString(printerSoftware, VersionToGet, "Version");
 
                 // Keeps the highest version across all installed printers. Printers with no child
-                // element named after their CodeName are skipped.
-                if (versionToUpdateTo == null || new Version(printerSoftwareVersion) > new Version(versionToUpdateTo))
+                // element named after their CodeName, or no version in it for the channel, are skipped.
+                if (printerSoftwareVersion != null && (versionToUpdateTo == null || new Version(printerSoftwareVersion) > new Version(versionToUpdateTo)))
                 {
                     versionToUpdateTo = printerSoftwareVersion;
                 }
